@@ -50,13 +50,14 @@ namespace MELREREN
             Console.Write("==========================================\n\n");
             Console.Write("Nhập tên nhân vật (" + currentName + "): ");
 
+            string savedName = currentName;
             currentName = (Console.ReadLine() ?? "").Trim();
             // Strips all whitespace and double quotes, so the name stays one token inside the
             // unquoted "-n" argument; " Nguyen Van A " becomes "NguyenVanA".
             currentName = new string(Array.FindAll(currentName.ToCharArray(), ch => !char.IsWhiteSpace(ch) && ch != '"'));
-            // A blank entry, or one made only of spaces and quotes, falls back to "Player" rather
-            // than the saved nickname.
-            if (string.IsNullOrEmpty(currentName)) currentName = "Player";
+            // A blank entry, or one made only of spaces and quotes, keeps the saved nickname shown
+            // as the default ("Player" when there is none).
+            if (string.IsNullOrEmpty(currentName)) currentName = savedName;
 
             // 4. Ghi đè Nickname vào Registry
             try
