@@ -13,7 +13,7 @@ namespace MELREREN
             // Bật chế độ UTF-8 cho Console tiếng Việt
             Console.OutputEncoding = Encoding.UTF8;
 
-            string serverVersion = "MELREREN_1.0";
+            string launcherVersion = "MELREREN_1.0";
             string serverAddress = "127.0.0.1:7777";
 
             // 1. Lấy nickname từ máy (nếu có)
@@ -46,7 +46,7 @@ namespace MELREREN
             // 3. Giao diện nhập liệu
             Console.Write("==========================================\n");
             Console.Write("Xin chào người chơi (" + currentName + ") đã đến với máy chủ SA-RP.NET\n");
-            Console.Write("Đây là phiên bản Launcher (PC) : " + serverVersion + "\n");
+            Console.Write("Đây là phiên bản Launcher (PC) : " + launcherVersion + "\n");
             Console.Write("==========================================\n\n");
             Console.Write("Nhập tên nhân vật (" + currentName + "): ");
 
